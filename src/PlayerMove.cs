@@ -157,7 +157,7 @@ public class PlayerMove : MonoBehaviour
             //それ以外は触れなくする
             else if (!touch)
             {
-                // s and the audio filter are left as they were in this branch.
+                // s and the audio filter stay as they are until flore is entered.
                 boxCollider.enabled = false;
             }
         }
@@ -192,11 +192,23 @@ public class PlayerMove : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D collision)
     {
         // Entering flore makes the player solid again even while right click is held. The next
-        // Update turns it off again if the button is still down.
+        // Update turns it off again if the button is still down. If it was let go, s and the
+        // audio filter are put back too.
         if (collision.gameObject.tag == "flore")
         {
             //ブロックに触れられるようにする
             boxCollider.enabled = true;
+
+            //放していたら戻す
+            if (!Input.GetMouseButton(1))
+            {
+                s = 0;
+
+                if (a)
+                {
+                    game3.GetComponent<AudioLowPassFilter>().cutoffFrequency = 22000;
+                }
+            }
         }
 
         //ゴールしたら
