@@ -6,12 +6,12 @@ using UnityEngine;
 public class Bugttenandearuno : MonoBehaviour
 {
     //カメラ
-    GameObject game;
+    GameObject mainCamera;
     // Start is called before the first frame update
     void Start()
     {
         //カメラ入れる
-        game = GameObject.FindGameObjectWithTag("MainCamera");
+        mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
     }
 
     //プレイヤーが当たったら動かす
@@ -20,7 +20,7 @@ public class Bugttenandearuno : MonoBehaviour
         if(collision.gameObject.tag == "Player")
         {
             // This needs a Clear_camera on the object tagged MainCamera, or it throws.
-            game.GetComponent<Clear_camera>().DE();
+            mainCamera.GetComponent<Clear_camera>().DE();
         }
     }
 }

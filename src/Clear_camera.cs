@@ -15,18 +15,18 @@ public class Clear_camera : MonoBehaviour
     //タイマー用変数
     float delta = 0;
     //ゲームオブジェクト格納用変数
-    GameObject game;
-    GameObject game2;
-    GameObject game3;
+    GameObject player;
+    GameObject canvas;
+    GameObject button;
 
     //開始
     void Start()
     {
         //プレイヤー探す
-        game = GameObject.FindGameObjectWithTag("Player");
+        player = GameObject.FindGameObjectWithTag("Player");
         // This assumes the Canvas has a child named Button. Find also locates the inactive Button.
-        game2 = GameObject.Find("Canvas");
-        game3 = game2.transform.Find("Button").gameObject;
+        canvas = GameObject.Find("Canvas");
+        button = canvas.transform.Find("Button").gameObject;
     }
 
     //常時
@@ -39,7 +39,7 @@ public class Clear_camera : MonoBehaviour
             delta += Time.deltaTime / 8;
             
             //発見されるまでずっとプレイヤーを追従
-            transform.position = Vector3.Lerp(game.transform.position, end, delta);
+            transform.position = Vector3.Lerp(player.transform.position, end, delta);
 
             //カメラサイズもでかくする
             cameraOut = Mathf.Lerp(15, 100, delta);
@@ -51,7 +51,7 @@ public class Clear_camera : MonoBehaviour
         //aがTrueの時
         else if(a)
         {//プレイヤーを追う
-            transform.position =  new Vector3(game.transform.position.x, game.transform.position.y, -10);
+            transform.position =  new Vector3(player.transform.position.x, player.transform.position.y, -10);
         }
 
         //ズームアウトしたらボタン出す
@@ -59,7 +59,7 @@ public class Clear_camera : MonoBehaviour
         {
             // Exact equality holds because the clamped Lerp returns exactly 100 once delta is 1 or
             // more.
-            game3.SetActive(true);
+            button.SetActive(true);
         }
         
         
