@@ -11,10 +11,10 @@ public class GameStart : MonoBehaviour
     public static bool clear;
 
     //プレイヤーのhpの管理するオブジェクト、カメラ、パーティクルのオブジェクト格納用変数
-    GameObject game;
-    GameObject game2;
-    GameObject game3;
-    GameObject game4;
+    GameObject gauge;
+    GameObject mainCamera;
+    GameObject particle;
+    GameObject particleParent;
 
     /// <summary>
     /// When a is true, hp reaching zero does not end the game.
@@ -27,8 +27,8 @@ public class GameStart : MonoBehaviour
     void Start()
     {
         //ゲームオブジェクト探速
-        game = GameObject.Find("Image");
-        game2 = GameObject.FindGameObjectWithTag("MainCamera");
+        gauge = GameObject.Find("Image");
+        mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
 
         //もう一回始めた時だけスターレインする
         //シーン数とクリアできているか
@@ -36,16 +36,16 @@ public class GameStart : MonoBehaviour
         {
             // This expects an object named ar with a Particle System child, shown only on a replay
             // after a clear.
-            game4 = GameObject.Find("ar");
-            game3 = game4.transform.Find("Particle System").gameObject;
-            game3.SetActive(true);
+            particleParent = GameObject.Find("ar");
+            particle = particleParent.transform.Find("Particle System").gameObject;
+            particle.SetActive(true);
         }
 
         //Myway05だけニトロ有り
         if(SceneManager.GetActiveScene().name == "Myway05")
         {
             //ニトロ用の表示する物
-            game.GetComponent<Ui>().Last();
+            gauge.GetComponent<Ui>().Last();
         }
     }
 
@@ -58,7 +58,7 @@ public class GameStart : MonoBehaviour
         //hpが0になったら
         if (!a)
         {
-            if (game.GetComponent<Ui>().fillScore <= 0)
+            if (gauge.GetComponent<Ui>().fillScore <= 0)
             {
                 // This runs every frame while hp is at or below zero until the load takes effect.
                 SceneManager.LoadScene("GameOverScene");
