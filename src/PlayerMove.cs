@@ -36,12 +36,12 @@ public class PlayerMove : MonoBehaviour
     Rigidbody2D rigidbody2;
 
     //ゲームオブジェクト格納用変数
-    GameObject game;
-    GameObject game2;
-    GameObject game3;
+    GameObject gauge;
+    GameObject manager;
+    GameObject mainCamera;
 
     //カメラをずらす
-    float s = 0;
+    float muffle = 0;
     float t = 0;
 
     /// <summary>
@@ -54,9 +54,9 @@ public class PlayerMove : MonoBehaviour
         rigidbody2 = GetComponent<Rigidbody2D>();
 
         //objectを探す
-        game = GameObject.Find("Image");
-        game2 = GameObject.Find("GameObject");
-        game3 = GameObject.FindGameObjectWithTag("MainCamera");
+        gauge = GameObject.Find("Image");
+        manager = GameObject.Find("GameObject");
+        mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
     }
 
     void Update()
@@ -110,16 +110,16 @@ public class PlayerMove : MonoBehaviour
             if (a)
             {
                 //点数減らす
-                game.GetComponent<Ui>().DecreaseHp();
+                gauge.GetComponent<Ui>().DecreaseHp();
             }
         }
 
         //右クリックしたら、tを毎フレーム増やして、周りを見れなくする、ポジションを下げて
         if (Input.GetMouseButton(1))
         {
-            // s reaches 1 after half a second of holding, and Lerp clamps there. At 0.25 seconds
-            // the cutoff is about 11890.
-            s += Time.deltaTime * 2;
+            // muffle reaches 1 after half a second of holding, and Lerp clamps there. At 0.25
+            // seconds the cutoff is about 11890.
+            muffle += Time.deltaTime * 2;
 
             //ブロックに触れなくする
             boxCollider.enabled = false;
@@ -127,7 +127,7 @@ public class PlayerMove : MonoBehaviour
             if (a)
             {
                 //周りの音を小さくして近くの音だけ聞こえるようにする。Lerpは値の補間、計算はlow-Lerp(low,high,t)
-                game3.GetComponent<AudioLowPassFilter>().cutoffFrequency = Mathf.Lerp(22000, 1780, s);
+                mainCamera.GetComponent<AudioLowPassFilter>().cutoffFrequency = Mathf.Lerp(22000, 1780, muffle);
             }
             else if(!a)
             {//aがfalseになったら他の処理が始まらないようにする。
@@ -146,18 +146,18 @@ public class PlayerMove : MonoBehaviour
                 boxCollider.enabled = true;
 
                 //戻して戻す
-                s = 0;
+                muffle = 0;
 
                 if (a)
                 {
-                    game3.GetComponent<AudioLowPassFilter>().cutoffFrequency = 22000;
+                    mainCamera.GetComponent<AudioLowPassFilter>().cutoffFrequency = 22000;
                 }
             }
             //タッチしてなかったり出でなかったらtoudhをtrueにして触れられるようにする
             //それ以外は触れなくする
             else if (!touch)
             {
-                // s and the audio filter stay as they are until flore is entered.
+                // muffle and the audio filter stay as they are until flore is entered.
                 boxCollider.enabled = false;
             }
         }
@@ -192,8 +192,8 @@ public class PlayerMove : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D collision)
     {
         // Entering flore makes the player solid again even while right click is held. The next
-        // Update turns it off again if the button is still down. If it was let go, s and the
-        // audio filter are put back too.
+        // Update turns it off again if the button is still down. If it was let go, muffle and
+        // the audio filter are put back too.
         if (collision.gameObject.tag == "flore")
         {
             //ブロックに触れられるようにする
@@ -202,11 +202,11 @@ public class PlayerMove : MonoBehaviour
             //放していたら戻す
             if (!Input.GetMouseButton(1))
             {
-                s = 0;
+                muffle = 0;
 
                 if (a)
                 {
-                    game3.GetComponent<AudioLowPassFilter>().cutoffFrequency = 22000;
+                    mainCamera.GetComponent<AudioLowPassFilter>().cutoffFrequency = 22000;
                 }
             }
         }
@@ -215,7 +215,7 @@ public class PlayerMove : MonoBehaviour
         if(collision.gameObject.tag == "Finish")
         {
             //シーン管理するオブジェクト呼んで
-            game2.GetComponent<GameStart>().Clear();
+            manager.GetComponent<GameStart>().Clear();
         }
     }
 
@@ -246,7 +246,7 @@ public class PlayerMove : MonoBehaviour
         //壁に当たったらゲームオーバー
         if (collision.gameObject.tag == "Respawn")
         {
-            game2.GetComponent<GameStart>().GameOver();
+            manager.GetComponent<GameStart>().GameOver();
         }
     }
 }
