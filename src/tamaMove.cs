@@ -7,28 +7,28 @@ using UnityEngine;
 public class tamaMove : MonoBehaviour
 {
     //このオブジェクトの存在時間
-    float h;
+    float lifeTime;
 
     //タイマー用変数
-    float v;
+    float delta;
     // Start is called before the first frame update
     void Start()
     {
         //存在時間決めて
-        h = 3f;
+        lifeTime = 3f;
     }
 
     // Update is called once per frame
     void Update()
     {
         //存在時間更新
-        v += Time.deltaTime;
+        delta += Time.deltaTime;
 
         //移動
         transform.Translate(7f * 4 * Time.deltaTime, 0, 0);
 
         //存在時間経過したら消す
-        if(h <= v)
+        if(lifeTime <= delta)
         {
             Destroy(gameObject);
         }
