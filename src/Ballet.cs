@@ -19,7 +19,7 @@ public class Ballet : MonoBehaviour
     int rotateDir = 1;
 
     //ゲームオブジェクトが生成し続けないようにする為の変数
-    bool hi = true;
+    bool paused = true;
 
     //ゲームオブジェクト格納用変数
     GameObject go;
@@ -37,7 +37,7 @@ public class Ballet : MonoBehaviour
         if(!shot)
         {
             //beamの時に出るまで時間がかかるので
-            hi = false;
+            paused = false;
         }
     }
 
@@ -45,7 +45,7 @@ public class Ballet : MonoBehaviour
     void Update()
     {
         //出てきてない時
-        if (hi == false)
+        if (paused == false)
         {
             // The timer only advances while active, so time spent off screen does not carry over.
             delta += Time.deltaTime;
@@ -76,7 +76,7 @@ public class Ballet : MonoBehaviour
     //出てきた時
     void OnBecameVisible()
     {
-        hi = false;
+        paused = false;
     }
 
     //この後このオブジェクト消えた時
@@ -85,7 +85,7 @@ public class Ballet : MonoBehaviour
         if (shot)
         {
             // Only shots stop spawning when they leave view. Beams keep spawning off screen.
-            hi = true;
+            paused = true;
         }
     }
 }
