@@ -63,8 +63,7 @@ public class Ballet : MonoBehaviour
                 // Subtracting 90 degrees makes the spawned object's +x axis match this object's
                 // current up direction.
                 vector = vector - new Vector3(0, 0, 90);
-                Quaternion quaternion = Quaternion.Euler(vector);
-                go.transform.rotation = quaternion;
+                go.transform.rotation = Quaternion.Euler(vector);
 
                 // The timer resets to zero instead of subtracting span, so a long frame does not
                 // trigger a second spawn.

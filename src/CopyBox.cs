@@ -44,8 +44,7 @@ public class CopyBox : MonoBehaviour
             go.transform.position = transform.position;
 
             //角度設定。子オブジェクトの時は取る
-            Quaternion amount = Quaternion.Euler(transform.rotation.eulerAngles);
-            go.transform.rotation = amount;
+            go.transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles);
 
             delta = 0;
 
