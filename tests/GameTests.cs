@@ -7,7 +7,7 @@ using Xunit;
 //エンジンの状態は一つなので順に走らせる
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job played through the example program with input lines, as a user would.</summary>
+/// <summary>Each part of the game played through the example program with input lines, as a user would.</summary>
 public class GameTests
 {
     static string[] Play(string scene, params string[] lines)
